@@ -1,0 +1,6 @@
+using UnityEngine;
+
+/// <summary>
+/// Handler with no arguments, invoked when a state changes.
+/// </summary>
+public delegate void OnStateChangeHandler();
