@@ -282,7 +282,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (field.IsNotSerialized || !(own || field.IsPublic || field.IsDefined(typeof(SerializeField)))) continue;
+                    if (field.Attributes.HasFlag(FieldAttributes.NotSerialized) || !(own || field.IsPublic || field.IsDefined(typeof(SerializeField)))) continue;
                     field.SetValue(target, Remap(field.GetValue(source), copies));
                 }
             }
