@@ -398,6 +398,8 @@ public static class Scene
         GameObject hole = Obj("Hole", scenery, "Hole1", 6f, rightY + 0.25f);
         Art(hole);
         hole.AddComponent<BoxCollider2D>().isTrigger = true;
+        Obj("HoleVariant1", hole.transform);
+        Obj("HoleVariant2", hole.transform);
         Art(Obj("Cup", scenery, "Hole2", 6f, rightY));
 
         helper.leftJoint = Obj("LeftJoint", course.transform, "Untagged", -9f, leftY);

@@ -246,6 +246,7 @@ public class BallController : MonoBehaviour {
         if (ballHitted) {
             velChange = rb2D.velocity.x - prevVelocity;
             prevVelocity = rb2D.velocity.x;
+            CheckSlowBall();
 
             // When the ball is stopped, the round ends after a 2 second delay. ballHitted is
             // cleared here so this block cannot run again and queue a second game over.
@@ -424,8 +425,6 @@ public class BallController : MonoBehaviour {
             gameObject.GetComponent<Rigidbody2D>().isKinematic = true;
             gameObject.GetComponent<Rigidbody2D>().velocity = Vector3.zero;
 
-            // The hole path passes the exit Collider2D to a method that takes a Collision2D, and
-            // StartCoroutine with a method name is used on a method that is not a coroutine.
             StartCoroutine("HandleCollisionWithFlag", other);
         }
     }
@@ -445,7 +444,7 @@ public class BallController : MonoBehaviour {
             gameObject.GetComponent<Rigidbody2D>().isKinematic = true;
             gameObject.GetComponent<Rigidbody2D>().velocity = Vector3.zero;
 
-            StartCoroutine("HandleCollisionWithFlag", coll);
+            StartCoroutine("HandleCollisionWithFlag", coll.collider);
         }
         else
         {
@@ -485,7 +484,7 @@ public class BallController : MonoBehaviour {
         }
     }
 
-    private void HandleCollisionWithFlag(Collision2D coll)
+    private void HandleCollisionWithFlag(Collider2D coll)
     {
         SoundManager.instance.StopMusic();
 

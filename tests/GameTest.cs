@@ -28,6 +28,13 @@ public abstract class GameTest : IDisposable
         foreach (string command in commands) Player.Run(command);
     }
 
+    /// <summary>A first launch played to gameplay through the tutorial, with the ball on the first course.</summary>
+    protected static void Play()
+    {
+        Player.Load();
+        Run("down", "up", "click ExitTutorialButton", "wait 0.1");
+    }
+
     public void Dispose()
     {
         Console.SetOut(console);
