@@ -118,15 +118,15 @@ public class GameServicesController : MonoBehaviour
         PlayGameServices.incrementAchievement(achievementStringsAndroid[1], 1);
         PlayGameServices.incrementAchievement(achievementStringsAndroid[2], 1);
 
-        if (scoreFloat >= gamesPlayedAchievement1)
+        if (scoreFloat >= scoreAchievement1)
         {
             PlayGameServices.unlockAchievement(achievementStringsAndroid[3], true);
         }
-        if (scoreFloat >= gamesPlayedAchievement2)
+        if (scoreFloat >= scoreAchievement2)
         {
             PlayGameServices.unlockAchievement(achievementStringsAndroid[4], true);
         }
-        if (scoreFloat >= gamesPlayedAchievement3)
+        if (scoreFloat >= scoreAchievement3)
         {
             PlayGameServices.unlockAchievement(achievementStringsAndroid[5], true);
         }

@@ -138,8 +138,8 @@ public class SaveController : MonoBehaviour
         totalScore = 0;
         highscore = 0;
         soundEnabled = true;
-        adsDisabled = false;
-        reviewMade = false;
+        AdController.instance.adsDisabled = false;
+        ReviewController.instance.reviewMade = false;
         selectedTheme = GameTheme.Default;
     }
 
