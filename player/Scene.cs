@@ -323,11 +323,11 @@ public static class Scene
         Obj("Indicator", ball.transform, "Indicator");
         Obj("LightCookie", ball.transform);
 
-        GameObject firstCourse = Course(prefabs, "FirstCourse", 0f, 0f, flag, coin1, coin5, themeManager);
+        GameObject firstCourse = Course(prefabs, "FirstCourse", 0f, 0.5f, flag, coin1, coin5, themeManager);
         List<GameObject> courses = new List<GameObject>
         {
-            Course(prefabs, "HillCourse", 0f, 1f, flag, coin1, coin5, themeManager),
-            Course(prefabs, "ValleyCourse", 0f, -1f, flag, coin1, coin5, themeManager),
+            Course(prefabs, "HillCourse", -0.5f, 1f, flag, coin1, coin5, themeManager),
+            Course(prefabs, "ValleyCourse", 1f, -1f, flag, coin1, coin5, themeManager),
         };
 
         cameraManager.ball = ball;
