@@ -64,11 +64,6 @@ public static class Scene
         return spriteRenderer;
     }
 
-    static Animator Animated(GameObject go)
-    {
-        return go.AddComponent<Animator>();
-    }
-
     /// <summary>Every material of a theme and one blank sprite in each of its sprite lists.</summary>
     static T Theme<T>(string name) where T : new()
     {
@@ -183,10 +178,10 @@ public static class Scene
         Label("CurrencyGameOver", gameOver);
         UiButton("ResetButton", gameOver, canvas.ResetButton);
         canvas.locationsButton = UiButton("LocationsButton", gameOver, canvas.LocationsButton);
-        Animated(canvas.locationsButton);
+        canvas.locationsButton.AddComponent<Animator>();
         canvas.newLocationAvailable = Ui("NewLocationAvailable", canvas.locationsButton.transform);
         canvas.videoAdButton = UiButton("BonusButton", gameOver, canvas.BonusButton);
-        Animated(canvas.videoAdButton);
+        canvas.videoAdButton.AddComponent<Animator>();
         canvas.freeGiftButton = UiButton("FreeGiftButton", gameOver, canvas.FreeGiftButton);
         UiButton("ShareButton", gameOver, canvas.ShareButton);
         canvas.soundButton = UiButton("SoundButton", gameOver, canvas.EnableSoundButton);
@@ -257,7 +252,7 @@ public static class Scene
         canvas.tutorialCanvas = tutorial.gameObject;
         canvas.tutorialFrame = Ui("TutorialFrame", tutorial);
         canvas.tutorialHand = Ui("Tutorial Hand", tutorial);
-        Animated(canvas.tutorialHand);
+        canvas.tutorialHand.AddComponent<Animator>();
         canvas.tutorialButton = UiButton("ExitTutorialButton", tutorial, canvas.ExitTutorial);
 
         Transform points = Ui("PointsCanvas", null).transform;
@@ -267,7 +262,7 @@ public static class Scene
         Ui("PointsCoin", points).AddComponent<Image>().gameObject.AddComponent<CanvasRenderer>();
 
         GameObject freeGiftScreen = Obj("FreeGiftScreen");
-        Animated(Obj("GiftBox", freeGiftScreen.transform));
+        Obj("GiftBox", freeGiftScreen.transform).AddComponent<Animator>();
         GameObject coinsGranted = Ui("CoinsGranted", null);
         Adjuster1 grantedAdjuster = coinsGranted.AddComponent<Adjuster1>();
         grantedAdjuster.bg = coinsGranted.GetComponent<RectTransform>();
@@ -283,7 +278,7 @@ public static class Scene
         {
             announcement[i] = Label("Announcement" + (i + 1), announcements, announced[i]).gameObject;
             announcement[i].layer = LayerMask.NameToLayer("Announcement");
-            Animated(announcement[i]);
+            announcement[i].AddComponent<Animator>();
         }
 
         Obj("Light").AddComponent<LightFollow>();
@@ -316,7 +311,7 @@ public static class Scene
         BallController ballController = ball.AddComponent<BallController>();
         ballController.trajectory = trajectory;
         ballController.particlePrefab = poof;
-        Animator powerMeter = Animated(Obj("PowerMeter", ball.transform));
+        Animator powerMeter = Obj("PowerMeter", ball.transform).AddComponent<Animator>();
         powerMeter.trigger = "Start";
         powerMeter.stateNames.AddRange(new[] { "NewIncreaseAnim", "NewDecreaseAnim" });
         powerMeter.stateLengths.AddRange(new[] { 1f, 1f });
