@@ -284,7 +284,8 @@ public static class Scene
         Obj("Light").AddComponent<LightFollow>();
 
         // Prefabs
-        PhysicsMaterial2D[] materials = new[] { "Zero", "DefaultBall", "EgyptBall", "UrbanBall", "MexicoBall", "AntarcticaBall", "MarsBall", "JellyBall" }.Select(n => new PhysicsMaterial2D(n)).ToArray();
+        string[] materialFields = { "zeroPhysicsMaterial", "defaultBallMaterial", "egyptBallMaterial", "urbanBallMaterial", "mexicoBallMaterial", "antarcticaBallMaterial", "marsBallMaterial", "jellyBallMaterial" };
+        PhysicsMaterial2D[] materials = materialFields.Select(field => new PhysicsMaterial2D(field)).ToArray();
         GameObject trajectory = Obj("TrajectoryDot", prefabs, "Trajectory");
         trajectory.layer = LayerMask.NameToLayer("Trajectory");
         Art(trajectory);
@@ -351,8 +352,7 @@ public static class Scene
         gameManager.coinShopTier4 = tiers[3];
         foreach (MonoBehaviour script in new MonoBehaviour[] { gameManager, ballController })
         {
-            string[] fields = { "zeroPhysicsMaterial", "defaultBallMaterial", "egyptBallMaterial", "urbanBallMaterial", "mexicoBallMaterial", "antarcticaBallMaterial", "marsBallMaterial", "jellyBallMaterial" };
-            for (int i = 0; i < fields.Length; i++) script.GetType().GetField(fields[i]).SetValue(script, materials[i]);
+            for (int i = 0; i < materialFields.Length; i++) script.GetType().GetField(materialFields[i]).SetValue(script, materials[i]);
         }
 
         // After GameManager, so a touch that starts gameplay is seen by the ball's spawner first.
