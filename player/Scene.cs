@@ -281,7 +281,9 @@ public static class Scene
             announcement[i].AddComponent<Animator>();
         }
 
-        Obj("Light").AddComponent<LightFollow>();
+        GameObject light = Obj("Light");
+        light.AddComponent<LightFollow>();
+        Obj("LightCookie", light.transform);
 
         // Prefabs
         string[] materialFields = { "zeroPhysicsMaterial", "defaultBallMaterial", "egyptBallMaterial", "urbanBallMaterial", "mexicoBallMaterial", "antarcticaBallMaterial", "marsBallMaterial", "jellyBallMaterial" };
@@ -317,7 +319,6 @@ public static class Scene
         powerMeter.stateNames.AddRange(new[] { "NewIncreaseAnim", "NewDecreaseAnim" });
         powerMeter.stateLengths.AddRange(new[] { 1f, 1f });
         Obj("Indicator", ball.transform, "Indicator");
-        Obj("LightCookie", ball.transform);
 
         GameObject firstCourse = Course(prefabs, "FirstCourse", 0f, 0.5f, flag, coin1, coin5, themeManager);
         List<GameObject> courses = new List<GameObject>

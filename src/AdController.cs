@@ -36,8 +36,8 @@ public class AdController : MonoBehaviour
         }
         else
         {
-            Destroy(instance);
-            instance = this;
+            Destroy(gameObject);
+            return;
         }
 
         // Keeps the counters and ad state across scene loads.

@@ -49,6 +49,8 @@ public class BallController : MonoBehaviour {
     private List<GameObject> gList = new List<GameObject>();
     private bool evenFrame = false;
     private GameObject flag;
+    // Find skips inactive objects, so the cookie found by the first ball is kept for the next ones.
+    private static GameObject lightCookie;
 
     public bool testCutoff = false;
     private bool triggerEntered = false;
@@ -82,13 +84,17 @@ public class BallController : MonoBehaviour {
             goUp = false;
         }
 
+        if (lightCookie == null)
+        {
+            lightCookie = GameObject.Find("LightCookie");
+        }
         if (ThemeManager.instance.selectedTheme == GameTheme.Urban)
         {
-            GameObject.Find("LightCookie").SetActive(true);
+            lightCookie.SetActive(true);
         }
         else
         {
-            GameObject.Find("LightCookie").SetActive(false);
+            lightCookie.SetActive(false);
         }
 
         if (ThemeManager.instance.selectedTheme == GameTheme.Default)

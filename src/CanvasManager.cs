@@ -160,8 +160,8 @@ public class CanvasManager : MonoBehaviour {
 			if(shakeIntensity > 0) {
 					watch.GetComponent<RectTransform>().anchoredPosition = new Vector3(
 					Mathf.Clamp(originPosition.x + Random.insideUnitSphere.x * shakeIntensity, -3, 3),
-					Mathf.Clamp(originPosition.y + Random.insideUnitSphere.y * shakeIntensity, -29, -31));
-					shakeIntensity += shakeDecay;
+					Mathf.Clamp(originPosition.y + Random.insideUnitSphere.y * shakeIntensity, -31, -29));
+					shakeIntensity -= shakeDecay;
 			}
 		}
 	}

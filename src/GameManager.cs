@@ -435,9 +435,11 @@ public class GameManager : MonoBehaviour
 
 		if(gameState == GameState.Tutorial)
 		{
-			// The tutorial spawns another ball from the spawn point every frame it runs.
+			// The tutorial spawns a ball from the spawn point whenever none is left.
 			CourseHelper course = instance.currentCourse.GetComponent(typeof(CourseHelper)) as CourseHelper; //keeps getting the attached script from the gameobject current course (NOT the attached script from the prefab) and puts it in a CourseHelper catergory object
-			Instantiate(CameraManager.instance.ball, course.GetSpawnPoint(), Quaternion.AngleAxis(45,Vector3.forward));
+			if(BallController.instance == null){
+				Instantiate(CameraManager.instance.ball, course.GetSpawnPoint(), Quaternion.AngleAxis(45,Vector3.forward));
+			}
 
 			// The hand animation starts only on the frame the tutorial timer is exactly 0. After
 			// that frame it is set to false.

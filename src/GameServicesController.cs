@@ -21,8 +21,8 @@ public class GameServicesController : MonoBehaviour
         }
         else
         {
-            Destroy(instance);
-            instance = this;
+            Destroy(gameObject);
+            return;
         }
 
         DontDestroyOnLoad(gameObject);

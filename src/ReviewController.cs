@@ -17,8 +17,7 @@ if( instance == null ) {
 instance = this;
 }
 else {
-Destroy(instance);
-instance = this;
+Destroy(gameObject);
 }
 
 DontDestroyOnLoad(gameObject);

@@ -126,10 +126,11 @@ public class TouchController : MonoBehaviour
         //Free gift
         else if (GameManager.instance.gameState == GameState.FreeGift)
         {
-            // The first tap opens the gift and grants the coins. claim becomes true only once
-            // ShowCurrency runs one second later, and the next tap after that closes the screen.
+            // The first tap opens the gift and grants the coins; taps while it opens do nothing.
+            // claim becomes true only once ShowCurrency runs one second later, and the next tap
+            // after that closes the screen.
             if (i == 1 && currentTouch!=previousTouch &&
-                    !claim)
+                    !claim && !GameManager.instance.coinsGranted.activeSelf)
             {
                 if (UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject == null)
                 {

@@ -65,5 +65,11 @@ public class AdControllerTests : GameTest
 
         AdController.instance.showTestSuite();
         Assert.Contains("[ads] mediation test suite shown", Printed);
+
+        AdController first = AdController.instance;
+        new GameObject("AdController", typeof(AdController));
+        Run("wait 0.1");
+        Assert.Same(first, AdController.instance);
+        Assert.Equal(1, Printed.Split("[ads] started").Length - 1);
     }
 }

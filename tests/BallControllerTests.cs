@@ -79,6 +79,8 @@ public class BallControllerTests : GameTest
         Assert.Equal(2, GameManager.instance.score);
         Assert.Equal(5, SaveController.instance.totalCoins);
         Assert.Equal(18f, GameManager.instance.currentCourse.transform.position.x);
+        Run("wait 3", "down", "up");
+        Assert.True(BallController.instance.ballHitted);
     }
 
     [Fact]

@@ -40,7 +40,7 @@ public class TouchControllerTests : GameTest
         Assert.Equal(GameState.FreeGift, GameManager.instance.gameState);
         Assert.True(GameManager.instance.freeGiftScreen.activeSelf);
 
-        Run("down", "up");
+        Run("down", "up", "down", "up");
         Assert.Equal(20, PlayerPrefs.GetInt("totalCoins"));
         Assert.Equal("20", Text("CoinsGrantedCurrency"));
         Run("wait 1", "down", "up");

@@ -193,7 +193,7 @@ namespace UnityEngine
 
         internal static void Destroy(Object obj, float seconds)
         {
-            if ((object)obj != null && !obj.destroyed) destroys.Add(new Pending { target = obj, due = Time.time + seconds });
+            if ((object)obj != null && !obj.destroyed) destroys.Add(new Pending { target = obj, due = (inFixedStep ? fixedTime : time) + seconds });
         }
 
         static void DestroyNow(Object obj)
