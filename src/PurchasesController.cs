@@ -26,8 +26,8 @@ public class PurchasesController : MonoBehaviour
         }
         else
         {
-            Destroy(instance);
-            instance = this;
+            Destroy(gameObject);
+            return;
         }
 
         // The store's products, so the shop can show their prices.
