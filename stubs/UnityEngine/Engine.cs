@@ -22,6 +22,8 @@ namespace UnityEngine
         internal static readonly List<Behaviour> behaviours = new List<Behaviour>();
         internal static double time, fixedTime, deltaTime;
         internal static bool inFixedStep;
+        /// <summary>The clock scripts see: the fixed step's time inside FixedUpdate, else the frame's.</summary>
+        internal static double now { get { return inFixedStep ? fixedTime : time; } }
 
         class Pending
         {
@@ -166,7 +168,7 @@ namespace UnityEngine
 
         internal static void Invoke(MonoBehaviour target, string method, float seconds)
         {
-            invokes.Add(new Pending { target = target, method = method, due = Time.time + seconds });
+            invokes.Add(new Pending { target = target, method = method, due = now + seconds });
         }
 
         /// <summary>Runs a coroutine to its next yield: null waits a frame, WaitForEndOfFrame the end of this one.</summary>
@@ -193,7 +195,7 @@ namespace UnityEngine
 
         internal static void Destroy(Object obj, float seconds)
         {
-            if ((object)obj != null && !obj.destroyed) destroys.Add(new Pending { target = obj, due = (inFixedStep ? fixedTime : time) + seconds });
+            if ((object)obj != null && !obj.destroyed) destroys.Add(new Pending { target = obj, due = now + seconds });
         }
 
         static void DestroyNow(Object obj)
@@ -310,7 +312,7 @@ namespace UnityEngine
 
     public static class Time
     {
-        public static float time { get { return (float)(Engine.inFixedStep ? Engine.fixedTime : Engine.time); } }
+        public static float time { get { return (float)Engine.now; } }
         public static float deltaTime { get { return Engine.inFixedStep ? Engine.fixedStep : (float)Engine.deltaTime; } }
     }
 }
