@@ -46,7 +46,7 @@ public class BallController : MonoBehaviour {
     private Rigidbody2D rb2D;
     private bool goUp = true;
     private int numOfTrajectoryPoints = 50;
-    private List<GameObject> gList = new List<GameObject>();
+    private List<GameObject> trajectoryMarkers = new List<GameObject>();
     private bool evenFrame = false;
     private GameObject flag;
     // Find skips inactive objects, so the cookie found by the first ball is kept for the next ones.
@@ -213,28 +213,28 @@ public class BallController : MonoBehaviour {
         // rolling ball does not pile up dots.
         if (ballHitted && !evenFrame)
         {
-            if (gList.Count > 0)
+            if (trajectoryMarkers.Count > 0)
             {
                 if (onGround)
                 {
-                    if (Vector3.Distance(gList[gList.Count-1].transform.position, gameObject.transform.position) > 0.165f)
+                    if (Vector3.Distance(trajectoryMarkers[trajectoryMarkers.Count-1].transform.position, gameObject.transform.position) > 0.165f)
                     {
                         GameObject g = Instantiate(trajectory, transform.position, transform.rotation);
-                        gList.Add(g);
+                        trajectoryMarkers.Add(g);
                         evenFrame = true;
                     }
                 }
                 else
                 {
                     GameObject g = Instantiate(trajectory, transform.position, transform.rotation);
-                    gList.Add(g);
+                    trajectoryMarkers.Add(g);
                     evenFrame = true;
                 }
             }
             else
             {
                 GameObject g = Instantiate(trajectory, transform.position, transform.rotation);
-                gList.Add(g);
+                trajectoryMarkers.Add(g);
                 evenFrame = true;
             }
         }
@@ -461,22 +461,22 @@ public class BallController : MonoBehaviour {
             if (ballHitted && !onGround && !hittedFlag && GameManager.instance.gameState != GameState.Tutorial)
             {
                 int num = Random.Range(0, 2);
-                AudioClip ac = SoundManager.instance.ballDefaultBumpSound;
+                AudioClip bumpSound = SoundManager.instance.ballDefaultBumpSound;
 
                 if (ThemeManager.instance.selectedTheme == GameTheme.Egypt || ThemeManager.instance.selectedTheme == GameTheme.Mexico)
                 {
-                    ac = SoundManager.instance.ballSandBumpSound;
+                    bumpSound = SoundManager.instance.ballSandBumpSound;
                 }
                 else if (ThemeManager.instance.selectedTheme == GameTheme.Antarctica || ThemeManager.instance.selectedTheme == GameTheme.Urban)
                 {
-                    ac = SoundManager.instance.ballHardBumpSound;
+                    bumpSound = SoundManager.instance.ballHardBumpSound;
                 }
                 else if (ThemeManager.instance.selectedTheme == GameTheme.Jelly)
                 {
-                    ac = SoundManager.instance.ballSpringBumpSound;
+                    bumpSound = SoundManager.instance.ballSpringBumpSound;
                 }
 
-                SoundManager.instance.PlaySingle(ac);
+                SoundManager.instance.PlaySingle(bumpSound);
             }
 
             onGround = true;
@@ -648,12 +648,11 @@ public class BallController : MonoBehaviour {
 
     private float GetCameraWidth()
     {
-        // This is the aspect ratio width/height, despite its name. Orthographic height times the
-        // aspect gives the full width, and the method returns half of it. Example: size 5 at 16:9
-        // gives 10 * 1.78 / 2, about 8.9.
-        float cameraHeight = (float)Screen.width / Screen.height;
-        float cameraSize = Camera.main.orthographicSize * 2;
+        // Orthographic height times the aspect ratio (width/height) gives the full width, and the
+        // method returns half of it. Example: size 5 at 16:9 gives 10 * 1.78 / 2, about 8.9.
+        float screenAspect = (float)Screen.width / Screen.height;
+        float cameraHeight = Camera.main.orthographicSize * 2;
 
-        return cameraSize * cameraHeight / 2;
+        return cameraHeight * screenAspect / 2;
     }
 }

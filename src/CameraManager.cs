@@ -87,8 +87,8 @@ public class CameraManager : MonoBehaviour
     }
     void SpawnBall()
     {
-        CourseHelper gar = (CourseHelper)GameManager.instance.currentCourse.GetComponent(typeof(CourseHelper));
+        CourseHelper course = (CourseHelper)GameManager.instance.currentCourse.GetComponent(typeof(CourseHelper));
         // The ball spawns rotated 45 degrees about z.
-        GameManager.instance.ball = (GameObject)Instantiate(ball, gar.GetSpawnPoint(), Quaternion.AngleAxis(45, Vector3.forward));
+        GameManager.instance.ball = (GameObject)Instantiate(ball, course.GetSpawnPoint(), Quaternion.AngleAxis(45, Vector3.forward));
     }
 }

@@ -12,8 +12,8 @@ public enum GameState{StartScreen, Gameplay, Tutorial, GameOver, Locations, Shop
 public class GameManager : MonoBehaviour
 {
 	const string analyticsEvent = "gameOver";
-	const string eventString1 = "points";
-	const string eventString2 = "coins";
+	const string pointsParameter = "points";
+	const string coinsParameter = "coins";
 
 	Vector3 leftJoint;
 	Vector3 rightJoint;
@@ -381,7 +381,7 @@ public class GameManager : MonoBehaviour
 		// so this must come before the search. The canvas is deactivated and moved back to 0 once
 		// the search is done.
 		CanvasManager.instance.locationsCanvas.SetActive(true);
-		bool trueOrFalse = false;
+		bool locationAffordable = false;
 		var shopHelpers = FindObjectsOfType( typeof( ShopHelper ) ) as ShopHelper[];
 		foreach( ShopHelper asset in shopHelpers )
 		{
@@ -390,7 +390,7 @@ public class GameManager : MonoBehaviour
 				if(SaveController.instance.totalCoins >= asset.cost)
 				{
 					Debug.Log("Available location: " + asset.name);
-					trueOrFalse = true;
+					locationAffordable = true;
 					CanvasManager.instance.locationsButton.GetComponent<Animator>().Play("Shake");
 					CanvasManager.instance.newLocationAvailable.SetActive(true);
 				}
@@ -400,7 +400,7 @@ public class GameManager : MonoBehaviour
 		// No affordable location was found, so the button's rotation and scale are put back by
 		// hand. Stopping the Animator alone would leave the button in whatever pose the "Shake"
 		// clip had reached.
-		if(!trueOrFalse){
+		if(!locationAffordable){
 			if(CanvasManager.instance.locationsCanvas.activeInHierarchy){
 				CanvasManager.instance.locationsButton.transform.rotation = new Quaternion(0,0,0,0);
 				CanvasManager.instance.locationsButton.transform.localScale = new Vector3(1,1,1);
@@ -784,8 +784,8 @@ public class GameManager : MonoBehaviour
 		int myScore = score;
 		
 		var analyticsDict = new Dictionary<string, object>();
-		analyticsDict.Add(eventString1, myScore);
-		analyticsDict.Add(eventString2, myCoins);
+		analyticsDict.Add(pointsParameter, myScore);
+		analyticsDict.Add(coinsParameter, myCoins);
 		
 		Analytics.CustomEvent(analyticsEvent, analyticsDict);
 

@@ -40,9 +40,9 @@ public bool checkReviewCondition() {
 
 // Asks when totalGames is a multiple of askAfterNumberOfGames: with 5, games 10 asks and 12 does
 // not. Zero games also asks; a zero interval throws DivideByZeroException.
-int thisDividePer = SaveController.instance.totalGames%askAfterNumberOfGames;
+int remainder = SaveController.instance.totalGames%askAfterNumberOfGames;
 
-if ( (!reviewMade) && (thisDividePer==0) )
+if ( (!reviewMade) && (remainder==0) )
 {
 Debug.Log("REVIEW LAUNCHING!!!!!!!!!!!!!!!!!!!!!!!!!");
 

@@ -14,10 +14,10 @@ public class TouchController : MonoBehaviour
 
         // The object is scaled to exactly cover the orthographic view, 2 * size high by 2 * size *
         // aspect wide.
-        float cameraHeight = (float)Screen.width / Screen.height;
-        float cameraSize = Camera.main.orthographicSize * 2;
-        float cameraWidth = cameraSize * cameraHeight;
-        transform.localScale = new Vector3(cameraWidth, cameraSize, 0);
+        float screenAspect = (float)Screen.width / Screen.height;
+        float cameraHeight = Camera.main.orthographicSize * 2;
+        float cameraWidth = cameraHeight * screenAspect;
+        transform.localScale = new Vector3(cameraWidth, cameraHeight, 0);
 
     }
 
