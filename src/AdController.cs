@@ -241,10 +241,9 @@ public class AdController : MonoBehaviour
             return;
         }
 
-        int totalGames = SaveController.instance.totalGames;
         // Also needs at least one saved game, so a player with no finished games never sees an
         // interstitial.
-        if ((instance.shouldDisplayInterstitial()) && (totalGames > 0))
+        if ((instance.shouldDisplayInterstitial()) && (SaveController.instance.totalGames > 0))
         {
             // The counter resets before Show, so it resets even if no ad is ready to display.
             resetInterstitialCounter();

@@ -588,8 +588,7 @@ public class BallController : MonoBehaviour {
         {
             cr.SetAlpha(1f);
         }
-        string text = "+" + value;
-        pointsCanvas.GetComponentInChildren<Text>().text = text;
+        pointsCanvas.GetComponentInChildren<Text>().text = "+" + value;
         pointsCanvas.GetComponentInChildren<Text>().CrossFadeAlpha(0.01f, 1.5f, false);
         pointsCanvas.GetComponentInChildren<Image>().CrossFadeAlpha(0.01f, 1.5f, false);
 

@@ -89,6 +89,6 @@ public class CameraManager : MonoBehaviour
     {
         CourseHelper course = (CourseHelper)GameManager.instance.currentCourse.GetComponent(typeof(CourseHelper));
         // The ball spawns rotated 45 degrees about z.
-        GameManager.instance.ball = (GameObject)Instantiate(ball, course.GetSpawnPoint(), Quaternion.AngleAxis(45, Vector3.forward));
+        GameManager.instance.ball = Instantiate(ball, course.GetSpawnPoint(), Quaternion.AngleAxis(45, Vector3.forward));
     }
 }

@@ -104,9 +104,8 @@ public class CanvasManager : MonoBehaviour {
 			if (instance.pointsCanvas.activeInHierarchy == true) {
 				// The popup rises one unit per second while active.
 				Vector3 dif = new Vector3 (0f, Time.deltaTime, 0f);
-				Vector3 vet = instance.pointsCanvas.transform.position + dif;
                
-                instance.pointsCanvas.transform.position = vet;
+                instance.pointsCanvas.transform.position += dif;
 			}
 
 			// Scaled by 10 and truncated toward zero, so 0.07 gives 0 (calm) and -0.25 gives -2.
@@ -267,7 +266,7 @@ public class CanvasManager : MonoBehaviour {
 
 	public void SmallResetButton () {
 		if (BallController.instance.gameObject != null) {
-			GameObject poof = (GameObject) Instantiate(GameManager.instance.poof, BallController.instance.gameObject.transform.position, BallController.instance.gameObject.transform.rotation);
+			Instantiate(GameManager.instance.poof, BallController.instance.gameObject.transform.position, BallController.instance.gameObject.transform.rotation);
 			Destroy (BallController.instance.gameObject);
 		}
 		GameManager.instance.GameOver ();

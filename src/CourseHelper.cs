@@ -40,7 +40,7 @@ public class CourseHelper : MonoBehaviour
 
 	void InstantiateFlag ()
 	{
-        GameObject flagSpawned = (GameObject) Instantiate(flag, flagSpawnPoint.transform.position - new Vector3(0, 0.25f, 0), flagSpawnPoint.transform.rotation);       
+        GameObject flagSpawned = Instantiate(flag, flagSpawnPoint.transform.position - new Vector3(0, 0.25f, 0), flagSpawnPoint.transform.rotation);       
 		// Parenting under the course's second child makes these move with the course and get
 		// destroyed with it.
 		flagSpawned.transform.parent = gameObject.transform.GetChild (1).gameObject.transform;
@@ -74,10 +74,10 @@ public class CourseHelper : MonoBehaviour
         int rand = Random.Range(0, coinSpawnPoints.Count);
         if (rand == 1)
         {
-			coinSpawned = (GameObject) Instantiate(coin5, coinSpawnPoints[rand].transform.position, coinSpawnPoints[rand].transform.rotation); 
+			coinSpawned = Instantiate(coin5, coinSpawnPoints[rand].transform.position, coinSpawnPoints[rand].transform.rotation); 
 		 }
 		else {
-			coinSpawned = (GameObject) Instantiate(coin1, coinSpawnPoints[rand].transform.position, coinSpawnPoints[rand].transform.rotation);
+			coinSpawned = Instantiate(coin1, coinSpawnPoints[rand].transform.position, coinSpawnPoints[rand].transform.rotation);
 
 		}
 		coinSpawned.transform.parent = gameObject.transform.GetChild(1).gameObject.transform;

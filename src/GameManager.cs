@@ -489,7 +489,7 @@ public class GameManager : MonoBehaviour
 				{
 					SoundManager.instance.StopMusic();
 					instance.isGameOver = true; //Mark the game as over
-					GameObject explotion = (GameObject)Instantiate(instance.poof, ball.transform.position, ball.transform.rotation); //Make a explotion gameobject from the perfab poof at the ball's position and rotation
+					GameObject explotion = Instantiate(instance.poof, ball.transform.position, ball.transform.rotation); //Make a explotion gameobject from the perfab poof at the ball's position and rotation
 					if(ThemeManager.instance.selectedTheme == GameTheme.Urban || ThemeManager.instance.selectedTheme == GameTheme.Mars)
 					{
 						instance.announcement4.GetComponent<Text>().color = Color.white;
@@ -520,7 +520,7 @@ public class GameManager : MonoBehaviour
 						}
 					}
 
-					sliderComponent.GetComponent<Slider>().value = timer; //while the timer is still not 0, the value of the slider component in Gameplay canvas, is updated
+					sliderComponent.value = timer; //while the timer is still not 0, the value of the slider component in Gameplay canvas, is updated
 				}
 			}
 		}
@@ -548,7 +548,7 @@ public class GameManager : MonoBehaviour
 		// 3 and the reset to 0 is followed by an increment.
 		if(doingSetup == false && wind != 0 && BallController.instance != null){ //BallController.instance is null during gameplay only when the ball has been destroyed.
 			if(windParticleCounter > 3){
-				GameObject particle = (GameObject)Instantiate(windParticle, new Vector3( Random.Range( Camera.main.transform.position.x - 8f,Camera.main.transform.position.x + 8f),  Random.Range( -4f + Camera.main.transform.position.y , 5f + Camera.main.transform.position.y), -9.7f), new Quaternion(0f,0f,0f,0f));
+				GameObject particle = Instantiate(windParticle, new Vector3( Random.Range( Camera.main.transform.position.x - 8f,Camera.main.transform.position.x + 8f),  Random.Range( -4f + Camera.main.transform.position.y , 5f + Camera.main.transform.position.y), -9.7f), new Quaternion(0f,0f,0f,0f));
 				particle.GetComponent<TrailRenderer>().sortingOrder = -1;
 				particle.GetComponent<TrailRenderer>().sortingLayerName = "Default";
 				windParticleCounter = 0;
@@ -602,14 +602,14 @@ public class GameManager : MonoBehaviour
 			tutorialButton2.SetActive(false);
 			// Courses are laid out 18 units apart on x. Course n spawns at x = 18*n, which is also
 			// where the camera and the free gift screen are placed.
-			currentCourse = (GameObject)Instantiate (availableCourses[random] , new Vector3(18*counter,0f,0f), new Quaternion(0f,0f,0f,0f));
+			currentCourse = Instantiate (availableCourses[random] , new Vector3(18*counter,0f,0f), new Quaternion(0f,0f,0f,0f));
 			// Removing the chosen prefab keeps it from repeating until Update refills
 			// availableCourses, which happens once the list is empty.
 			availableCourses.RemoveAt(random);
 		}
 		else if (counter == 0 && SaveController.instance.highscore < 3)
 		{
-			currentCourse = (GameObject) Instantiate(firstCourse, Vector3.zero, new Quaternion(0f,0f,0f,0f)); //we spawn a someone special for the very first course
+			currentCourse = Instantiate(firstCourse, Vector3.zero, new Quaternion(0f,0f,0f,0f)); //we spawn a someone special for the very first course
 
 			
 			instance.restartButton.SetActive(false);
@@ -619,7 +619,7 @@ public class GameManager : MonoBehaviour
 		else //if not the first course, do the same, but spawn a randomly set index at x axis + 18
 		{
 			tutorialButton2.SetActive(false);
-			currentCourse = (GameObject)Instantiate (availableCourses[random] , new Vector3(18*counter,0f,0f), new Quaternion(0f,0f,0f,0f));
+			currentCourse = Instantiate (availableCourses[random] , new Vector3(18*counter,0f,0f), new Quaternion(0f,0f,0f,0f));
 			availableCourses.RemoveAt(random);
 		}
 		Debug.Log("Spawned: "+ instance.currentCourse.name + " (" + SaveController.instance.selectedTheme + " Theme)");
@@ -780,12 +780,9 @@ public class GameManager : MonoBehaviour
 		CanvasManager.instance.freeGiftButton.SetActive(false);
 
 
-		int myCoins = totalCoins;
-		int myScore = score;
-		
 		var analyticsDict = new Dictionary<string, object>();
-		analyticsDict.Add(pointsParameter, myScore);
-		analyticsDict.Add(coinsParameter, myCoins);
+		analyticsDict.Add(pointsParameter, score);
+		analyticsDict.Add(coinsParameter, totalCoins);
 		
 		Analytics.CustomEvent(analyticsEvent, analyticsDict);
 

@@ -96,10 +96,6 @@ public class GameServicesController : MonoBehaviour
 
     public void submitAchievements(int theScore, int totalScore, int gamesPlayed)
     {
-        float gamesPlayedFloat = (float)gamesPlayed;
-        float scoreFloat = (float)theScore;
-        float totalScoreFloat = (float)totalScore;
-
         float scoreAchievement1 = 50f;
         float scoreAchievement2 = 150f;
         float scoreAchievement3 = 300f;
@@ -118,15 +114,15 @@ public class GameServicesController : MonoBehaviour
         PlayGameServices.incrementAchievement(achievementStringsAndroid[1], 1);
         PlayGameServices.incrementAchievement(achievementStringsAndroid[2], 1);
 
-        if (scoreFloat >= scoreAchievement1)
+        if (theScore >= scoreAchievement1)
         {
             PlayGameServices.unlockAchievement(achievementStringsAndroid[3], true);
         }
-        if (scoreFloat >= scoreAchievement2)
+        if (theScore >= scoreAchievement2)
         {
             PlayGameServices.unlockAchievement(achievementStringsAndroid[4], true);
         }
-        if (scoreFloat >= scoreAchievement3)
+        if (theScore >= scoreAchievement3)
         {
             PlayGameServices.unlockAchievement(achievementStringsAndroid[5], true);
         }

@@ -63,21 +63,15 @@ CanvasManager.instance.gameOverPanel.SetActive(true);
 CanvasManager.instance.gameOverCanvas.SetActive(true);
 GameManager.instance.DirtyHack();
 
-int scoreForMessage = GameManager.instance.score;
-
 string imagePathForSharing = pathToSharedImage();
 
-string messageForSharing = LocalizationManager.GetTermTranslation("OMG! I reached")+" "+LocalizationManager.GetTermTranslation("Level")+" "+scoreForMessage+" "+LocalizationManager.GetTermTranslation("in #")+hashTag+" "+LocalizationManager.GetTermTranslation("! Can you beat my score?");
+string messageForSharing = LocalizationManager.GetTermTranslation("OMG! I reached")+" "+LocalizationManager.GetTermTranslation("Level")+" "+GameManager.instance.score+" "+LocalizationManager.GetTermTranslation("in #")+hashTag+" "+LocalizationManager.GetTermTranslation("! Can you beat my score?");
 
 string applicationAppStoreLink = "https://play.google.com/store/apps/details?id=" + androidApplicationID;
 
-string hashTagForSharing = hashTag;
+Debug.Log("Screenshot exists: " + screenshotExists());
 
-bool screenshotExists2 = screenshotExists();
-
-Debug.Log("Screenshot exists: " + screenshotExists2);
-
-EtceteraAndroid.shareWithNativeShareIntent( messageForSharing + " "+applicationAppStoreLink, hashTagForSharing, "" + "Speed Golf", imagePathForSharing );
+EtceteraAndroid.shareWithNativeShareIntent( messageForSharing + " "+applicationAppStoreLink, hashTag, "Speed Golf", imagePathForSharing );
 
 }
 

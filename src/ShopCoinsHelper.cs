@@ -19,8 +19,8 @@ public class ShopCoinsHelper : MonoBehaviour {
 
         if (Application.systemLanguage == SystemLanguage.Arabic)
         {
-            valueText.GetComponent<Text>().font = CanvasManager.instance.arialFont;
-            priceText.GetComponent<Text>().font = CanvasManager.instance.arialFont;
+            valueText.font = CanvasManager.instance.arialFont;
+            priceText.font = CanvasManager.instance.arialFont;
         }
 
         // Tier N reads entry N-1 of purchaseIdentifiersAndroid, so that list must hold four ids in
@@ -64,7 +64,7 @@ public class ShopCoinsHelper : MonoBehaviour {
 
     void SwitchValue(int newCoinValue)
     {
-        Debug.Log("SwitchValue: " + newCoinValue);;
+        Debug.Log("SwitchValue: " + newCoinValue);
 		coinValue = newCoinValue;
 		valueText.text = coinValue + "";
     }

@@ -133,7 +133,7 @@ public class ThemeManager : MonoBehaviour
             {
                 // Each child is matched against the tags in order; a child with none of these tags
                 // is only considered for snapping.
-                GameObject sceneObject = GameManager.instance.currentCourse.gameObject.transform.GetChild(1).gameObject.gameObject.transform.GetChild(i).gameObject;
+                GameObject sceneObject = GameManager.instance.currentCourse.gameObject.transform.GetChild(1).gameObject.transform.GetChild(i).gameObject;
                 if (sceneObject.CompareTag("Background"))
                 {
                     // Random.Range with int arguments excludes the upper bound, so any index from
@@ -214,7 +214,7 @@ public class ThemeManager : MonoBehaviour
 
             for (int i = 0; i < numObjects; i++)
             {
-                GameObject sceneObject = GameManager.instance.currentCourse.gameObject.transform.GetChild(1).gameObject.gameObject.transform.GetChild(i).gameObject;
+                GameObject sceneObject = GameManager.instance.currentCourse.gameObject.transform.GetChild(1).gameObject.transform.GetChild(i).gameObject;
                 if (sceneObject.CompareTag("Background"))
                 {
                     sceneObject.GetComponent<SpriteRenderer>().sprite = urbanTheme.background[UnityEngine.Random.Range(0, urbanTheme.background.Count)];
@@ -289,7 +289,7 @@ public class ThemeManager : MonoBehaviour
 
             for (int i = 0; i < numObjects; i++)
             {
-                GameObject sceneObject = GameManager.instance.currentCourse.gameObject.transform.GetChild(1).gameObject.gameObject.transform.GetChild(i).gameObject;
+                GameObject sceneObject = GameManager.instance.currentCourse.gameObject.transform.GetChild(1).gameObject.transform.GetChild(i).gameObject;
                 if (sceneObject.CompareTag("Background"))
                 {
                     sceneObject.GetComponent<SpriteRenderer>().sprite = egyptTheme.background[UnityEngine.Random.Range(0, egyptTheme.background.Count)];
@@ -360,7 +360,7 @@ public class ThemeManager : MonoBehaviour
 
             for (int i = 0; i < numObjects; i++)
             {
-                GameObject sceneObject = GameManager.instance.currentCourse.gameObject.transform.GetChild(1).gameObject.gameObject.transform.GetChild(i).gameObject;
+                GameObject sceneObject = GameManager.instance.currentCourse.gameObject.transform.GetChild(1).gameObject.transform.GetChild(i).gameObject;
                 if (sceneObject.CompareTag("Background"))
                 {
                     sceneObject.GetComponent<SpriteRenderer>().sprite = antarcticaTheme.background[UnityEngine.Random.Range(0, antarcticaTheme.background.Count)];
@@ -431,7 +431,7 @@ public class ThemeManager : MonoBehaviour
 
             for (int i = 0; i < numObjects; i++)
             {
-                GameObject sceneObject = GameManager.instance.currentCourse.gameObject.transform.GetChild(1).gameObject.gameObject.transform.GetChild(i).gameObject;
+                GameObject sceneObject = GameManager.instance.currentCourse.gameObject.transform.GetChild(1).gameObject.transform.GetChild(i).gameObject;
                 if (sceneObject.CompareTag("Background"))
                 {
                     sceneObject.GetComponent<SpriteRenderer>().sprite = mexicoTheme.background[UnityEngine.Random.Range(0, mexicoTheme.background.Count)];
@@ -502,7 +502,7 @@ public class ThemeManager : MonoBehaviour
 
             for (int i = 0; i < numObjects; i++)
             {
-                GameObject sceneObject = GameManager.instance.currentCourse.gameObject.transform.GetChild(1).gameObject.gameObject.transform.GetChild(i).gameObject;
+                GameObject sceneObject = GameManager.instance.currentCourse.gameObject.transform.GetChild(1).gameObject.transform.GetChild(i).gameObject;
                 if (sceneObject.CompareTag("Background"))
                 {
                     sceneObject.GetComponent<SpriteRenderer>().sprite = marsTheme.background[UnityEngine.Random.Range(0, marsTheme.background.Count)];
@@ -576,7 +576,7 @@ public class ThemeManager : MonoBehaviour
 
             for (int i = 0; i < numObjects; i++)
             {
-                GameObject sceneObject = GameManager.instance.currentCourse.gameObject.transform.GetChild(1).gameObject.gameObject.transform.GetChild(i).gameObject;
+                GameObject sceneObject = GameManager.instance.currentCourse.gameObject.transform.GetChild(1).gameObject.transform.GetChild(i).gameObject;
                 if (sceneObject.CompareTag("Background"))
                 {
                     sceneObject.GetComponent<SpriteRenderer>().sprite = jellyTheme.background[UnityEngine.Random.Range(0, jellyTheme.background.Count)];

@@ -66,7 +66,7 @@ public class TouchController : MonoBehaviour
                         if (!BallController.instance.firstTap)
                         {
                             //Find the direction of the shot
-                            BallController.instance.direction = new Vector3(Mathf.Cos((Mathf.PI / 180) * BallController.instance.currentAngle), Mathf.Sin((Mathf.PI / 180) * BallController.instance.currentAngle), -1f);
+                            BallController.instance.direction = new Vector3(Mathf.Cos(Mathf.Deg2Rad * BallController.instance.currentAngle), Mathf.Sin(Mathf.Deg2Rad * BallController.instance.currentAngle), -1f);
                             BallController.instance.anim.SetBool("Start", true);
                             BallController.instance.firstTap = true;
                             
