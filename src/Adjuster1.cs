@@ -14,7 +14,7 @@ public class Adjuster1 : MonoBehaviour {
 	public float offsetX;
 
 	void Start () {
-		// Coin width is read only once here, while line 48 uses the live width each frame.
+		// Coin width is read only once here, while adjustSize places the coin by its live width.
 		coinWidth = coin.rect.width;
 
 		// Text width is fixed once before the first Update, so every layout pass starts from

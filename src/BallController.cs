@@ -621,8 +621,8 @@ public class BallController : MonoBehaviour {
     public void LoadNextCourse()
     {
         GameObject go = Instantiate(GameManager.instance.poof, gameObject.transform.position, gameObject.transform.rotation);
-        // The ball is destroyed before the setup below, which presumably spawns a fresh ball,
-        // while the poof effect is removed after half a second.
+        // The ball is destroyed before the setup below, and a fresh ball is spawned on the course
+        // it readies, while the poof effect is removed after half a second.
         Destroy(gameObject);
 
         if (GameManager.instance.gameState == GameState.Tutorial)
