@@ -269,7 +269,7 @@ public class GameManager : MonoBehaviour
 				claimed = false;
 			}
 
-			DirtyHack();
+			RefreshGameOverScreen();
 			GameServicesController.instance.handleGameData();
 			
 			// prevGameState is only recorded for the GameOver and Locations screens.
@@ -368,7 +368,7 @@ public class GameManager : MonoBehaviour
 	/// showing and at y 160 otherwise. It also shakes the locations button and shows the "new
 	/// location" marker when the saved coins cover the cost of at least one locked location.
 	/// </summary>
-	public void DirtyHack(){
+	public void RefreshGameOverScreen(){
 		if(CanvasManager.instance.videoAdButton.activeInHierarchy || CanvasManager.instance.freeGiftButton.activeInHierarchy){
 			CanvasManager.instance.gameOverScoreText.GetComponent<RectTransform>().anchoredPosition = new Vector2( 0f, 225f);
 		}else{
@@ -830,9 +830,9 @@ public class GameManager : MonoBehaviour
 			}
 		}
 
-		// The state is set before isGameOver. HandleOnStateChange runs DirtyHack, which reads
-		// whether the video or gift button is active, so those buttons must already be decided
-		// above.
+		// The state is set before isGameOver. HandleOnStateChange runs RefreshGameOverScreen, which
+		// reads whether the video or gift button is active, so those buttons must already be
+		// decided above.
 		SetGameState(GameState.GameOver);
 		instance.isGameOver = true;
 		CanvasManager.instance.gameplayCanvas.SetActive(false); //Sct the game play ui, game over panel up

@@ -61,7 +61,7 @@ CanvasManager.instance.gameplayCanvas.SetActive(false);
 CanvasManager.instance.frontUI.SetActive(true);
 CanvasManager.instance.gameOverPanel.SetActive(true);
 CanvasManager.instance.gameOverCanvas.SetActive(true);
-GameManager.instance.DirtyHack();
+GameManager.instance.RefreshGameOverScreen();
 
 string imagePathForSharing = pathToSharedImage();
 
@@ -109,10 +109,10 @@ CanvasManager.instance.gameOverCanvas.SetActive(false);
 CanvasManager.instance.gameOverPanel.SetActive(false);
 CanvasManager.instance.frontUI.SetActive(false);
 CanvasManager.instance.gameplayCanvas.SetActive(true);
-Invoke("DirtyHack2", 0.01666666666666666666666666666667f);
+Invoke("StartCapture", 0.01666666666666666666666666666667f);
 }
 
-public void DirtyHack2()
+public void StartCapture()
 {
 StartCoroutine("ShowCanvas");
 }

@@ -142,7 +142,7 @@ public class TouchController : MonoBehaviour
                     SaveController.instance.totalCoins += reward;
 
                     SaveController.instance.SaveData();
-                    GameManager.instance.DirtyHack();
+                    GameManager.instance.RefreshGameOverScreen();
                     GameManager.instance.coinsGranted.SetActive(true);
                     GameManager.instance.coinsGranted.GetComponent<RectTransform>().localScale = new Vector3(0, 0, 1);
                     GameManager.instance.coinsGrantedCurrency.GetComponentInChildren<UnityEngine.UI.Text>().text = "" + reward;
@@ -172,7 +172,7 @@ public class TouchController : MonoBehaviour
                     GameManager.instance.claimed = true;
                     GameManager.instance.SetGameState(GameState.GameOver);
 
-                    GameManager.instance.DirtyHack();
+                    GameManager.instance.RefreshGameOverScreen();
                     AdController.instance.internalCurrencyCounter = 1;
                 }
             }
